@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTab;
+using PELDEBEX.Client.Config;
 using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.StandInModules;
 using PELDEBEX.Library.BaseTabControl;
@@ -40,6 +41,23 @@ namespace PELDEBEX.Tests
             var info = ModuleInfoCollection.InstanceOf()[BusinessPanelName];
             var businessPanel = primary ? info.PrimaryModule : info.CreateModule(null, false);
             businessPanel.RaiseSupportedEvent(eventKey, businessPanel, selection);
+        }
+
+        /// <summary>The module's saved layout is loaded when the panel creates it, and saved again when the panel is disposed.</summary>
+        protected void AssertLayoutLoadedAndSaved(string path, string moduleName, Func<ContentModule> createdByPanel)
+        {
+            var saved = new ContentModule();
+            saved.Controls["m_lblRequest"].Height = 33;
+            Layout.InstanceOf().SaveLayout(path, moduleName, saved);
+
+            var module = createdByPanel();
+            Assert.Equal(33, module.Controls["m_lblRequest"].Height);
+
+            module.Controls["m_lblRequest"].Height = 44;
+            Panel.Dispose();
+            var loaded = new ContentModule();
+            Layout.InstanceOf().LoadLayout(path, moduleName, loaded);
+            Assert.Equal(44, loaded.Controls["m_lblRequest"].Height);
         }
 
         public void Dispose() => Panel.Dispose();

@@ -146,19 +146,11 @@ namespace PELDEBEX.Tests
         [Fact]
         public void ModuleLayoutIsLoadedWhenCreatedAndSavedWhenThePanelIsDisposed()
         {
-            var saved = new ContentModule();
-            saved.Controls["m_lblRequest"].Height = 33;
-            Layout.InstanceOf().SaveLayout(MyBase.Path, ModuleName.CtrlSummary, saved);
-
-            Select(ItemType.Unknown, ItemType.Summary);
-            var summary = ModuleIn("Summary");
-            Assert.Equal(33, summary.Controls["m_lblRequest"].Height);
-
-            summary.Controls["m_lblRequest"].Height = 44;
-            Panel.Dispose();
-            var loaded = new ContentModule();
-            Layout.InstanceOf().LoadLayout(MyBase.Path, ModuleName.CtrlSummary, loaded);
-            Assert.Equal(44, loaded.Controls["m_lblRequest"].Height);
+            AssertLayoutLoadedAndSaved(MyBase.Path, ModuleName.CtrlSummary, () =>
+            {
+                Select(ItemType.Unknown, ItemType.Summary);
+                return ModuleIn("Summary");
+            });
         }
 
         [Fact]

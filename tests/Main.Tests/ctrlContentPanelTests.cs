@@ -1,9 +1,7 @@
 using System;
-using PELDEBEX.Client.Config;
 using PELDEBEX.Client.Framework.Main.BusinessPanel.EventArgs;
 using PELDEBEX.Client.Framework.Main.ContentPanel.EventArgs;
 using PELDEBEX.Client.Language;
-using PELDEBEX.Client.StandInModules;
 using PELDEBEX.ServerCluster.Common;
 using Xunit;
 
@@ -129,21 +127,12 @@ namespace PELDEBEX.Tests
         [Fact]
         public void ModuleLayoutIsLoadedWhenCreatedAndSavedWhenThePanelIsDisposed()
         {
-            const string name = "Documents.DocumentDepot.Modules.ctrlDocumentDepot";
-            var saved = new ContentModule();
-            saved.Controls["m_lblRequest"].Height = 33;
-            Layout.InstanceOf().SaveLayout(@"Client\ContentPanel", name, saved);
-
-            Select(ItemType.ENTITY, ItemType.DOCUMENT);
-            Tabs.SelectedTabPage = Page("Document");
-            var depot = ModuleIn("Document");
-            Assert.Equal(33, depot.Controls["m_lblRequest"].Height);
-
-            depot.Controls["m_lblRequest"].Height = 44;
-            Panel.Dispose();
-            var loaded = new ContentModule();
-            Layout.InstanceOf().LoadLayout(@"Client\ContentPanel", name, loaded);
-            Assert.Equal(44, loaded.Controls["m_lblRequest"].Height);
+            AssertLayoutLoadedAndSaved(@"Client\ContentPanel", "Documents.DocumentDepot.Modules.ctrlDocumentDepot", () =>
+            {
+                Select(ItemType.ENTITY, ItemType.DOCUMENT);
+                Tabs.SelectedTabPage = Page("Document");
+                return ModuleIn("Document");
+            });
         }
 
         [Fact]

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using PELDEBEX.Client.Framework.Attributes;
 
 namespace PELDEBEX.Client.Framework
 {
@@ -13,15 +10,12 @@ namespace PELDEBEX.Client.Framework
         private readonly Dictionary<string, (ActionModuleHandler Handler, bool OnUIThread)> m_actions =
             new Dictionary<string, (ActionModuleHandler, bool)>();
 
-        public BaseUserControl()
-        {
-            ModuleName = GetType().GetCustomAttributes<ModuleAttribute>().FirstOrDefault()?.Name;
-        }
-
         public bool IsPrimary { get; internal set; }
 
+        /// <summary>The name the registry created the module under.</summary>
         internal string ModuleName { get; set; }
 
+        /// <summary>Where a module adds its actions and events.</summary>
         public virtual void RegisterHandlers()
         {
         }

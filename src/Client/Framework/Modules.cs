@@ -40,17 +40,15 @@ namespace PELDEBEX.Client.Framework
 
     public sealed class ModuleInfo
     {
+        private readonly string m_name;
+        private readonly Type m_type;
         private BaseUserControl m_primary;
 
         internal ModuleInfo(string name, Type type)
         {
-            Name = name;
-            Type = type;
+            m_name = name;
+            m_type = type;
         }
-
-        public string Name { get; }
-
-        public Type Type { get; }
 
         /// <summary>The one primary instance of the module, made anew once it has been disposed.</summary>
         public IModule PrimaryModule
@@ -79,8 +77,8 @@ namespace PELDEBEX.Client.Framework
 
         private BaseUserControl Create()
         {
-            var module = (BaseUserControl) Activator.CreateInstance(Type, true);
-            module.ModuleName = Name;
+            var module = (BaseUserControl) Activator.CreateInstance(m_type, true);
+            module.ModuleName = m_name;
             return module;
         }
     }
@@ -102,6 +100,7 @@ namespace PELDEBEX.Client.Framework
                 }
                 catch (BadImageFormatException)
                 {
+                    // not a .NET assembly
                 }
             }
             foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
