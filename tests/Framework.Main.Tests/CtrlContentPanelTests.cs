@@ -154,6 +154,16 @@ namespace PELDEBEX.Tests
         }
 
         [Fact]
+        public void RosterLayoutIsSavedWhenThePanelIsDisposed()
+        {
+            AssertLayoutLoadedAndSaved(MyBase.Path, ModuleName.ModuleContentRoster, () =>
+            {
+                PanelModule.PerformAction(Base.ActionKey.NavigateTo, null, new CurrentContentArgs(ItemType.Roster));
+                return (ContentModule) ModuleInfoCollection.InstanceOf()[ModuleName.ModuleContentRoster].PrimaryModule;
+            });
+        }
+
+        [Fact]
         public void LoadingALayoutNeverSavedLeavesTheControlAsItIs()
         {
             var control = new ContentModule();

@@ -37,6 +37,16 @@ namespace PELDEBEX.Tests
         }
 
         [Fact]
+        public void SelectionWithoutEntityLoadsItsFirstTab()
+        {
+            var selection = Select(ItemType.TASK, ItemType.DOCUMENT);
+
+            Assert.Equal(ItemType.DOCUMENT, CurrentPage());
+            Assert.Equal("Documents.DocumentDepot.SupportedKeys.Load", ModuleIn("Document").LastKey);
+            Assert.Same(selection, ModuleIn("Document").LastArgs);
+        }
+
+        [Fact]
         public void SelectionFromANonPrimaryBusinessPanelChangesNothing()
         {
             Raise(SelectedEntitiesChanged, new MultiEntityArgs(new long[] { 1 }, new[] { ItemType.ENTITY }), false);
@@ -132,6 +142,17 @@ namespace PELDEBEX.Tests
                 Select(ItemType.ENTITY, ItemType.DOCUMENT);
                 Tabs.SelectedTabPage = Page("Document");
                 return ModuleIn("Document");
+            });
+        }
+
+        [Fact]
+        public void OpportunityLayoutIsSavedWhenThePanelIsDisposed()
+        {
+            AssertLayoutLoadedAndSaved(@"Client\ContentPanel", "Opportunity.Module.ListPanel", () =>
+            {
+                Select(ItemType.ENTITY, ItemType.OPPORTUNITY);
+                Tabs.SelectedTabPage = Page("Opp");
+                return ModuleIn("Opp");
             });
         }
 

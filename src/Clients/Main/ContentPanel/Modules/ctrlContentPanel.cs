@@ -113,6 +113,12 @@ namespace PELDEBEX.Client.Main.ContentPanel
                 if (m_modTaskList != null)
                     PELDEBEX.Client.Config.Layout.InstanceOf().SaveLayout(@"Client\ContentPanel", m_modTaskList.ToString(), (Control)m_modTaskList);
 
+                if (m_modOppList != null)
+                    PELDEBEX.Client.Config.Layout.InstanceOf().SaveLayout(@"Client\ContentPanel", m_modOppList.ToString(), (Control)m_modOppList);
+
+                if (m_modLeadList != null)
+                    PELDEBEX.Client.Config.Layout.InstanceOf().SaveLayout(@"Client\ContentPanel", m_modLeadList.ToString(), (Control)m_modLeadList);
+
 
                 PELDEBEX.Client.Language.LanguageService.OnLanguageChanged -= new LanguageChangedDlg(LanguageService_OnLanguageChanged);
 
@@ -706,7 +712,8 @@ namespace PELDEBEX.Client.Main.ContentPanel
             createControl();
 
             // hide the control furthest to top left so that the layout is saved correctly.
-            m_modEntitySummary.HideUI();
+            if (m_modEntitySummary != null)
+                m_modEntitySummary.HideUI();
 
             if (m_tclMain.SelectedTabPage == m_tpgEntitySummary)
             {

@@ -99,6 +99,10 @@ namespace PELDEBEX.Client.Main.ContentPanel
                 {
                     ConfigLayout.InstanceOf().SaveLayout(MyBase.Path, m_uhUCRom.ToString(), (Control) m_uhUCRom);
                 }
+                if (m_uhUCRoster != null)
+                {
+                    ConfigLayout.InstanceOf().SaveLayout(MyBase.Path, m_uhUCRoster.ToString(), (Control) m_uhUCRoster);
+                }
                 if (m_uhUCTicket != null)
                 {
                     ConfigLayout.InstanceOf().SaveLayout(MyBase.Path, m_uhUCTicket.ToString(), (Control) m_uhUCTicket);
