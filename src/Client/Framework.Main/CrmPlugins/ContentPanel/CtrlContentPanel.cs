@@ -36,7 +36,7 @@ namespace PELDEBEX.Client.Main.ContentPanel
         private IContainer components;
         private ImageList m_imlIcons;
         private IModule m_uhUCSummary;
-        private IModule m_uhUCRom;
+        private IModule m_uhUCResource;
         private IModule m_uhUCEmail;
         private IModule m_uhUCTicket;
         private IModule m_uhUCScheduler;
@@ -54,7 +54,7 @@ namespace PELDEBEX.Client.Main.ContentPanel
         private ctrlBaseTabControl m_tclMain;
         private XtraTabPage m_tpsSummary;
         private XtraTabPage m_tpsEmail;
-        private XtraTabPage m_tpsRom;
+        private XtraTabPage m_tpsResource;
         private XtraTabPage m_tpsTicket;
         private XtraTabPage m_tpsScheduler;
         private XtraTabPage m_tpsSale;
@@ -95,9 +95,9 @@ namespace PELDEBEX.Client.Main.ContentPanel
                 {
                     ConfigLayout.InstanceOf().SaveLayout(MyBase.Path, m_uhUCEmail.ToString(), (Control) m_uhUCEmail);
                 }
-                if (m_uhUCRom != null)
+                if (m_uhUCResource != null)
                 {
-                    ConfigLayout.InstanceOf().SaveLayout(MyBase.Path, m_uhUCRom.ToString(), (Control) m_uhUCRom);
+                    ConfigLayout.InstanceOf().SaveLayout(MyBase.Path, m_uhUCResource.ToString(), (Control) m_uhUCResource);
                 }
                 if (m_uhUCRoster != null)
                 {
@@ -212,7 +212,7 @@ namespace PELDEBEX.Client.Main.ContentPanel
                 Text = LanguageService.GetString(StringType.SCHEDULER),
                 ImageIndex = ControlIconList.Calendar
             };
-            m_tpsRom = new XtraTabPage
+            m_tpsResource = new XtraTabPage
             {
                 Name = "Resource",
                 Text = LanguageService.GetString(StringType.RESOURCE),
@@ -344,9 +344,9 @@ namespace PELDEBEX.Client.Main.ContentPanel
                     }
                     break;
                 case ItemType.Resource:
-                    if (m_tclMain.TabPages.Contains(m_tpsRom))
+                    if (m_tclMain.TabPages.Contains(m_tpsResource))
                     {
-                        m_tclMain.SelectedTabPage = m_tpsRom;
+                        m_tclMain.SelectedTabPage = m_tpsResource;
                     }
                     break;
                 case ItemType.Sale:
@@ -424,7 +424,7 @@ namespace PELDEBEX.Client.Main.ContentPanel
             {
                 return new CurrentContentArgs(ItemType.Calendar);
             }
-            if (m_tclMain.SelectedTabPage == m_tpsRom)
+            if (m_tclMain.SelectedTabPage == m_tpsResource)
             {
                 return new CurrentContentArgs(ItemType.Resource);
             }
@@ -521,7 +521,7 @@ namespace PELDEBEX.Client.Main.ContentPanel
 					page = m_tpsScheduler;
 					break;
 				case ItemType.Resource:
-					page = m_tpsRom;
+					page = m_tpsResource;
 					break;
 				case ItemType.Sale:
 					page = m_tpsSale;
@@ -718,9 +718,9 @@ namespace PELDEBEX.Client.Main.ContentPanel
 				m_uhUCScheduler.PerformAction(Base.ActionKey.LoadScheduler, this,
 					m_eaMultiEntityArg);
 			}
-			else if (m_tclMain.SelectedTabPage == m_tpsRom)
+			else if (m_tclMain.SelectedTabPage == m_tpsResource)
 			{
-				m_uhUCRom.PerformAction(Base.ActionKey.LoadEntityIdList, this,
+				m_uhUCResource.PerformAction(Base.ActionKey.LoadEntityIdList, this,
 					m_eaMultiEntityArg);
 			}
 			else if (m_tclMain.SelectedTabPage == m_tpsSale)
@@ -818,12 +818,12 @@ namespace PELDEBEX.Client.Main.ContentPanel
             }
             else if (it == ItemType.Resource)
             {
-                if (m_uhUCRom == null)
+                if (m_uhUCResource == null)
                 {
                     var mi = ModuleInfoCollection.InstanceOf()[ModuleName.CtrlContentStaff];
-                    m_uhUCRom = mi.CreateModule(this, true);
-                    m_uhUCRom.ShowUI(false, m_tpsRom, true);
-                    ConfigLayout.InstanceOf().LoadLayout(MyBase.Path, m_uhUCRom.ToString(), (Control) m_uhUCRom);
+                    m_uhUCResource = mi.CreateModule(this, true);
+                    m_uhUCResource.ShowUI(false, m_tpsResource, true);
+                    ConfigLayout.InstanceOf().LoadLayout(MyBase.Path, m_uhUCResource.ToString(), (Control) m_uhUCResource);
                 }
             }
             else if (it == ItemType.Sale)
@@ -945,10 +945,10 @@ namespace PELDEBEX.Client.Main.ContentPanel
 				m_tpsEmail.Text = LanguageService.GetString(StringType.EMAIL);
 				m_tpsEmail.Tooltip = LanguageService.GetString(StringType.EMAIL);
 			}
-			if (m_tpsRom != null)
+			if (m_tpsResource != null)
 			{
-				m_tpsRom.Text = LanguageService.GetString(StringType.RESOURCE);
-				m_tpsRom.Tooltip = LanguageService.GetString(StringType.RESOURCE);
+				m_tpsResource.Text = LanguageService.GetString(StringType.RESOURCE);
+				m_tpsResource.Tooltip = LanguageService.GetString(StringType.RESOURCE);
 			}
 			if (m_tpsTicket != null)
 			{
