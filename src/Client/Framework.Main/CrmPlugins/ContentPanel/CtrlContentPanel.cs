@@ -49,7 +49,7 @@ namespace PELDEBEX.Client.Main.ContentPanel
         private IModule m_uhUCDispatch;
         private IModule m_uhUCSMS;
         private MultiEntityArgs m_eaMultiEntityArg;
-        private bool m_blOnceChange;
+        private bool m_blUpdatingTabPages;
         private IList<ItemType> m_listCaches;
         private ctrlBaseTabControl m_tclMain;
         private XtraTabPage m_tpsSummary;
@@ -500,7 +500,7 @@ namespace PELDEBEX.Client.Main.ContentPanel
 
 		#region Functions
 
-		private void AddTabHomeByType(ItemType type)
+		private void AddTabPageByType(ItemType type)
         {
 			XtraTabPage page = null;
 			switch (type)
@@ -562,7 +562,7 @@ namespace PELDEBEX.Client.Main.ContentPanel
 
 		private void SelectedContentChange(IList<ItemType> contentItemTypes, ItemType contentType)
         {
-			m_blOnceChange = true;
+			m_blUpdatingTabPages = true;
             SuspendLayout();
             try
             {
@@ -601,62 +601,62 @@ namespace PELDEBEX.Client.Main.ContentPanel
                     //---- Add ----
                     if (contentItemTypes.Contains(ItemType.Summary))
                     {
-                        AddTabHomeByType(ItemType.Summary);
+                        AddTabPageByType(ItemType.Summary);
                     }
                     if (contentItemTypes.Contains(ItemType.Email) && ClientGlobal.IsEnabled(ClientFeatureType.Email))
                     {
-                        AddTabHomeByType(ItemType.Email);
+                        AddTabPageByType(ItemType.Email);
                     }
                     if (contentItemTypes.Contains(ItemType.Calendar) && ClientGlobal.IsEnabled(ClientFeatureType.Calendar))
                     {
-                        AddTabHomeByType(ItemType.Calendar);
+                        AddTabPageByType(ItemType.Calendar);
                     }
                     if (contentItemTypes.Contains(ItemType.Resource))
                     {
-                        AddTabHomeByType(ItemType.Resource);
+                        AddTabPageByType(ItemType.Resource);
                     }
                     if (contentItemTypes.Contains(ItemType.Sale) && ClientGlobal.IsEnabled(ClientFeatureType.Sale))
                     {
-                        AddTabHomeByType(ItemType.Sale);
+                        AddTabPageByType(ItemType.Sale);
                     }
                     if (contentItemTypes.Contains(ItemType.Roster) && ClientGlobal.IsEnabled(ClientFeatureType.Rota))
                     {
-                        AddTabHomeByType(ItemType.Roster);
+                        AddTabPageByType(ItemType.Roster);
                     }
                     if (contentItemTypes.Contains(ItemType.Task))
                     {
-                        AddTabHomeByType(ItemType.Task);
+                        AddTabPageByType(ItemType.Task);
                     }
                     if (contentItemTypes.Contains(ItemType.Ticket)
                         && ClientGlobal.IsEnabled(ClientFeatureType.Ticket))
                     {
-                        AddTabHomeByType(ItemType.Ticket);
+                        AddTabPageByType(ItemType.Ticket);
                     }
                     if (contentItemTypes.Contains(ItemType.Oppo))
                     {
-                        AddTabHomeByType(ItemType.Oppo);
+                        AddTabPageByType(ItemType.Oppo);
                     }
 
                     if (ClientGlobal.IsEnabled(ClientFeatureType.Payment) && contentItemTypes.Contains(ItemType.Payment))
                     {
-                        AddTabHomeByType(ItemType.Payment);
+                        AddTabPageByType(ItemType.Payment);
                     }
 
                     if (ClientGlobal.IsEnabled(ClientFeatureType.Waybill)
                         && contentItemTypes.Contains(ItemType.Waybill))
                     {
-                        AddTabHomeByType(ItemType.Waybill);
+                        AddTabPageByType(ItemType.Waybill);
                     }
 
                     if (ClientGlobal.IsEnabled(ClientFeatureType.Dispatch)
                         && contentItemTypes.Contains(ItemType.Dispatch))
                     {
-                        AddTabHomeByType(ItemType.Dispatch);
+                        AddTabPageByType(ItemType.Dispatch);
                     }
                     if (ClientGlobal.IsEnabled(ClientFeatureType.SendSMS)
                         && contentItemTypes.Contains(ItemType.SMS))
                     {
-                        AddTabHomeByType(ItemType.SMS);
+                        AddTabPageByType(ItemType.SMS);
                     }
                 }
 
@@ -681,7 +681,7 @@ namespace PELDEBEX.Client.Main.ContentPanel
             finally
             {
                 ResumeLayout();
-                m_blOnceChange = false;
+                m_blUpdatingTabPages = false;
             }
 		}
 
@@ -905,7 +905,7 @@ namespace PELDEBEX.Client.Main.ContentPanel
 		/// <param name="e"></param>
 		private void m_tclMain_TabSelectedPageChanged(object sender, TabPageChangedEventArgs e)
 		{
-            if (m_blOnceChange)
+            if (m_blUpdatingTabPages)
 			{
 				return;
 			}
