@@ -69,7 +69,7 @@ namespace PELDEBEX.Client.Main.ContentPanel
 
         #endregion Fields
 
-        #region Contructor
+        #region Constructor
 
         public CtrlContentPanel()
         {
@@ -894,7 +894,7 @@ namespace PELDEBEX.Client.Main.ContentPanel
             }
 		}
 
-		#endregion Function
+		#endregion Functions
 
 		#region Events
 
@@ -1007,6 +1007,6 @@ namespace PELDEBEX.Client.Main.ContentPanel
 			}
         }
 
-		#endregion Event
+		#endregion Events
 	}
 }
