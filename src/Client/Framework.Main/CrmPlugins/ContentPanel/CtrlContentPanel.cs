@@ -700,8 +700,7 @@ namespace PELDEBEX.Client.Main.ContentPanel
 			}
 			else if (m_tclMain.SelectedTabPage == m_tpsRoster)
 			{
-				var args = m_eaMultiEntityArg.ToLoadingEventArgs();
-				m_uhUCRoster.PerformAction(Base.ActionKey.LoadEntityList, this, args);
+				m_uhUCRoster.PerformAction(Base.ActionKey.LoadEntityList, this, m_eaMultiEntityArg.ToLoadingEventArgs());
 			}
 			else if (m_tclMain.SelectedTabPage == m_tpsEmail)
 			{
@@ -710,8 +709,7 @@ namespace PELDEBEX.Client.Main.ContentPanel
 			}
 			else if (m_tclMain.SelectedTabPage == m_tpsTask)
 			{
-				var args = m_eaMultiEntityArg.ToLoadingEventArgs();
-				m_uhUCTask.PerformAction(Base.ActionKey.LoadEntityList, this, args);
+				m_uhUCTask.PerformAction(Base.ActionKey.LoadEntityList, this, m_eaMultiEntityArg.ToLoadingEventArgs());
 			}
 			else if (m_tclMain.SelectedTabPage == m_tpsScheduler)
 			{
@@ -725,37 +723,30 @@ namespace PELDEBEX.Client.Main.ContentPanel
 			}
 			else if (m_tclMain.SelectedTabPage == m_tpsSale)
 			{
-				var args = m_eaMultiEntityArg.ToLoadingEventArgs();
-				m_uhUCSale.PerformAction(Base.ActionKey.LoadEntityList, this, args);
+				m_uhUCSale.PerformAction(Base.ActionKey.LoadEntityList, this, m_eaMultiEntityArg.ToLoadingEventArgs());
 			}
 			else if (m_tclMain.SelectedTabPage == m_tpsOppo)
 			{
-				var args = m_eaMultiEntityArg.ToLoadingEventArgs();
-				m_uhUCOppo.PerformAction(Base.ActionKey.LoadEntityList, this, args);
+				m_uhUCOppo.PerformAction(Base.ActionKey.LoadEntityList, this, m_eaMultiEntityArg.ToLoadingEventArgs());
 			}
 			else if (m_tclMain.SelectedTabPage == m_tpsInvoice)
 			{
-				var args = m_eaMultiEntityArg.ToLoadingEventArgs();
-				m_uhUCInvoice.PerformAction(Base.ActionKey.LoadEntityList, this, args);
+				m_uhUCInvoice.PerformAction(Base.ActionKey.LoadEntityList, this, m_eaMultiEntityArg.ToLoadingEventArgs());
 			}
 			else if (m_tclMain.SelectedTabPage == m_tpsTicket)
 			{
-				var args = m_eaMultiEntityArg.ToLoadingEventArgs();
-				m_uhUCTicket.PerformAction(Base.ActionKey.LoadEntityList, this, args);
+				m_uhUCTicket.PerformAction(Base.ActionKey.LoadEntityList, this, m_eaMultiEntityArg.ToLoadingEventArgs());
 			}
 			else if (m_tclMain.SelectedTabPage == m_tpsWaybill)
 			{
-				var args = m_eaMultiEntityArg.ToLoadingEventArgs();
-				m_uhUCWaybill.PerformAction(Base.ActionKey.LoadEntityList, this, args);
+				m_uhUCWaybill.PerformAction(Base.ActionKey.LoadEntityList, this, m_eaMultiEntityArg.ToLoadingEventArgs());
 			}
 			else if (m_tclMain.SelectedTabPage == m_tpsDispatch)
 			{
-				var args = m_eaMultiEntityArg.ToLoadingEventArgs();
-				m_uhUCDispatch.PerformAction(Base.ActionKey.LoadEntityList, this, args);
+				m_uhUCDispatch.PerformAction(Base.ActionKey.LoadEntityList, this, m_eaMultiEntityArg.ToLoadingEventArgs());
 			}else if (m_tclMain.SelectedTabPage == m_tpsSMS)
 			{
-				var args = m_eaMultiEntityArg.ToLoadingEventArgs();
-				m_uhUCSMS.PerformAction(Base.ActionKey.LoadEntityList, this, args);
+				m_uhUCSMS.PerformAction(Base.ActionKey.LoadEntityList, this, m_eaMultiEntityArg.ToLoadingEventArgs());
 			}
 		}
 
@@ -763,8 +754,7 @@ namespace PELDEBEX.Client.Main.ContentPanel
         {
             if (m_tclMain.SelectedTabPage != null)
             {
-                var itemType = (ItemType) m_tclMain.SelectedTabPage.Tag;
-                LoadModule(itemType);
+                LoadModule((ItemType) m_tclMain.SelectedTabPage.Tag);
             }
 		}
 

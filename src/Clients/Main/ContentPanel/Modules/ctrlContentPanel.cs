@@ -568,10 +568,7 @@ namespace PELDEBEX.Client.Main.ContentPanel
         {
             if (m_tclMain.SelectedTabPage != null)
             {
-                global::PELDEBEX.ServerCluster.Common.ItemType type =
-                    (global::PELDEBEX.ServerCluster.Common.ItemType)m_tclMain.SelectedTabPage.Tag;
-
-                createControl(type);
+                createControl((global::PELDEBEX.ServerCluster.Common.ItemType)m_tclMain.SelectedTabPage.Tag);
             }
         }
 
